@@ -142,7 +142,7 @@ public class StoreProcess : IStoreListener
 
         if (product != null && product.availableToPurchase)
         {
-            m_state = ProcessState.PurchaseSuccess;
+            m_state = ProcessState.PurchaseProgress;
             m_controller.InitiatePurchase(product, "ShinzouPayload");
         }
         else

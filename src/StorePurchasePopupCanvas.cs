@@ -224,6 +224,14 @@ public class StorePurchasePopupCanvas : BaseSingleton<StorePurchasePopupCanvas>
                 break;
         }
         m_imageLoadIcon.gameObject.SetActive(false);
+        //結果表示、OKまで待つ
+        m_isResultView = true;
+        yield return StartCoroutine(FadeResultUpdate(UtilityFade.FadeType.FADE_IN));
+        while (m_isResultView)
+        {
+            yield return 0;
+        }
+        yield return StartCoroutine(FadeResultUpdate(UtilityFade.FadeType.FADE_OUT));
         yield return StartCoroutine(FadeBGUpdate(UtilityFade.FadeType.FADE_OUT));
 
         gameObject.SetActive(false);

@@ -1,0 +1,6 @@
+//! メニューマネージャー
+public class MenuManager : BaseSingleton<MenuManager>
+{
+    //! プレイリスト
+    public MenuPlaylist m_menuPlaylist;
+}
