@@ -74,6 +74,8 @@ namespace UnityEngine
             // RectTransform takes the place of the Transform (only while the object is being built)
             if (component is Transform newTransform)
             {
+                newTransform.SetParent(transform?.parent);
+                transform?.SetParent(null);
                 m_components.Remove(transform);
                 transform = newTransform;
             }

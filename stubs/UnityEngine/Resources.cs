@@ -87,13 +87,12 @@ namespace UnityEngine
             .Concat(Assembly.Load("Assembly-CSharp").GetTypes())
             .Where(type => typeof(Component).IsAssignableFrom(type)).ToArray();
 
-        //! 組み上げてから値を入れ、最後に有効にする(値が入ってからAwake)
+        //! 根を無効にして組み上げ、値を入れてから有効にする(値が入ってからAwake)
         internal static GameObject Build(JsonElement json_, bool isAsset_, Transform parent_)
         {
             List<KeyValuePair<Component, JsonElement>> values = new List<KeyValuePair<Component, JsonElement>>();
-            GameObject root = Create(json_, isAsset_, values);
+            GameObject root = Create(json_, isAsset_, null, values);
             root.m_prefab = json_;
-            root.m_activeSelf = false;
             root.transform.SetParent(parent_);
             foreach (KeyValuePair<Component, JsonElement> value in values)
             {
@@ -103,9 +102,11 @@ namespace UnityEngine
             return root;
         }
 
-        private static GameObject Create(JsonElement json_, bool isAsset_, List<KeyValuePair<Component, JsonElement>> values_)
+        private static GameObject Create(JsonElement json_, bool isAsset_, Transform parent_, List<KeyValuePair<Component, JsonElement>> values_)
         {
             GameObject gameObject = new GameObject(json_.GetProperty("name").GetString(), isAsset_);
+            gameObject.m_activeSelf = parent_ != null;
+            gameObject.transform.SetParent(parent_);
             if (json_.TryGetProperty("components", out JsonElement components))
             {
                 foreach (JsonProperty component in components.EnumerateObject())
@@ -118,7 +119,7 @@ namespace UnityEngine
             {
                 foreach (JsonElement child in children.EnumerateArray())
                 {
-                    Create(child, isAsset_, values_).transform.SetParent(gameObject.transform);
+                    Create(child, isAsset_, gameObject.transform, values_);
                 }
             }
             return gameObject;
