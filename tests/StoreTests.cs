@@ -74,6 +74,7 @@ public class StoreTests : SceneTest
         button.OnTapPurchase();
         EngineHost.Frames(20);
         BaseSingleton<StorePurchasePopupCanvas>.Instance.OnTapPurchaseOk();
+        EngineHost.Frame();
         Product product = store.m_storeProcess.m_controller.products.WithID("com.example.unlock1");
         product.receipt = "test-receipt-1";
         store.m_storeProcess.ProcessPurchase(new PurchaseEventArgs(product));
@@ -104,7 +105,7 @@ public class StoreTests : SceneTest
         Assert.True(popup == null);
     }
 
-    //! 接続前の購入・復元、知らない商品の購入は通らない
+    //! 接続前の購入・復元、知らない商品の購入は通らない。購入は答えが来るまで購入中
     [Fact]
     public void NothingIsBoughtOrRestoredBeforeInitializeOrForAnUnknownProduct()
     {
@@ -117,6 +118,10 @@ public class StoreTests : SceneTest
 
         store.Initialize();
         store.m_storeProcess.Purchase("com.example.unknown");
+        Assert.Equal(StoreProcess.ProcessState.PurchaseFailed, store.m_storeProcess.m_state);
+        store.m_storeProcess.Purchase("com.example.unlock2");
+        Assert.Equal(StoreProcess.ProcessState.PurchaseProgress, store.m_storeProcess.m_state);
+        EngineHost.Frame();
         Assert.Equal(StoreProcess.ProcessState.PurchaseFailed, store.m_storeProcess.m_state);
     }
 }

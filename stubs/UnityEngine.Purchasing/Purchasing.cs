@@ -1,6 +1,6 @@
 // Stand-in for Unity IAP, the billing service. It answers unpaid: Initialize hands the builder's
-// products to OnInitialized, every purchase fails, and the Apple restore restores nothing. Only a test
-// makes a purchase succeed, by calling the listener's ProcessPurchase itself.
+// products to OnInitialized, every purchase fails (answered on the next frame), and the Apple restore
+// restores nothing. Only a test makes a purchase succeed, by calling the listener's ProcessPurchase itself.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -171,7 +171,7 @@ namespace UnityEngine.Purchasing
         }
     }
 
-    //! 支払いを受けないストア: 購入は失敗で答え、復元は何も戻さず成功で答える
+    //! 支払いを受けないストア: 購入は次のフレームに失敗で答え、復元は何も戻さず成功で答える
     internal class StoreController : IStoreController, IExtensionProvider, IAppleExtensions
     {
         private readonly IStoreListener m_listener;
@@ -186,7 +186,7 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product, string payload)
         {
-            m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable);
+            EngineHost.CallNextFrame(() => m_listener.OnPurchaseFailed(product, PurchaseFailureReason.PurchasingUnavailable));
         }
 
         public T GetExtension<T>() where T : IStoreExtension

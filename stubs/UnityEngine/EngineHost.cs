@@ -11,6 +11,7 @@ namespace UnityEngine
     {
         private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         private static readonly HashSet<KeyCode> s_heldKeys = new HashSet<KeyCode>();
+        private static Action s_nextFrameCalls;
 
         //! 1フレーム進める: 物理・アニメーション・音、Start、Update、コルーチン、フレーム終わりのコルーチン
         public static void Frame(float deltaTime_ = 1f / 60f)
@@ -18,6 +19,9 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = deltaTime_;
             Time.time += deltaTime_;
+            Action calls = s_nextFrameCalls;
+            s_nextFrameCalls = null;
+            calls?.Invoke();
             GameObject[] objects = GameObject.s_scene.ToArray();
             ForEachActive(objects, component => component.Step(deltaTime_));
             ForEachActive(objects, component =>
@@ -72,6 +76,13 @@ namespace UnityEngine
             }
             s_coroutines.Clear();
             s_heldKeys.Clear();
+            s_nextFrameCalls = null;
+        }
+
+        //! 次のフレームの初めに呼ぶ(代役のサービスが後から答える)
+        internal static void CallNextFrame(Action action_)
+        {
+            s_nextFrameCalls += action_;
         }
 
         internal static bool IsKeyHeld(KeyCode key_)
