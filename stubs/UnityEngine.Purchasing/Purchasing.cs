@@ -27,7 +27,6 @@ namespace UnityEngine.Purchasing
     public enum PurchaseProcessingResult
     {
         Complete,
-        Pending,
     }
 
     public interface IStoreListener

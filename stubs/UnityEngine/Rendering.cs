@@ -56,11 +56,6 @@ namespace UnityEngine
         {
             return m_values.TryGetValue(Shader.PropertyToID(name_), out object value) ? (float)value : 0f;
         }
-
-        public Color GetColor(string name_)
-        {
-            return m_values.TryGetValue(Shader.PropertyToID(name_), out object value) ? (Color)value : default(Color);
-        }
     }
 
     public class Renderer : Component
