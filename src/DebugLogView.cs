@@ -40,9 +40,9 @@ public class DebugLogView : BaseSingleton<DebugLogView>
                 return;
         }
 
-        StackFrame i_frame = new StackFrame(1, true);
+        StackFrame i_frame = new StackTrace(1, true).GetFrames().FirstOrDefault(frame_ => frame_.GetMethod()?.DeclaringType?.Assembly != typeof(Application).Assembly) ?? new StackFrame(1, true);
         List<string> list = new List<string>();
-        list.AddRange(i_frame.GetFileName().Split('\\'));
+        list.AddRange((i_frame.GetFileName() ?? string.Empty).Split('\\'));
         string i_stackMethod = i_frame.GetMethod().ToString();
         string i_stackFileName = list.Last();
         int i_stackLine = i_frame.GetFileLineNumber();

@@ -50,6 +50,11 @@ public class EffectCircle : MonoBehaviour
 		m_animation = gameObject.GetComponent< Animation >();
 	}
 
+	void OnDestroy()
+	{
+		Destroy( m_image.material );
+	}
+
 	public void Play( Direction direction_, Type type_, bool isResult = false )
 	{
 		gameObject.SetActive(true);

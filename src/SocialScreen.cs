@@ -215,6 +215,7 @@ public class SocialScreen : BaseSingleton<SocialScreen>
         texture.Apply();
         //作成したテクスチャからpngファイルを生成
         System.IO.File.WriteAllBytes(path, texture.EncodeToPNG());
+        Destroy(texture);
 
         //ファイル生成待ち
         for (; ; )

@@ -21,7 +21,8 @@ public class DebugLogViewTests : SceneTest
         string[] lines = errorLog.text.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
         Assert.Equal(3, lines.Length);
         Assert.StartsWith("<ERROR:003>(", lines[0]);
-        Assert.Contains("Application.cs:", lines[0]);
+        Assert.Contains("DebugLogViewTests.cs:", lines[0]);
+        Assert.Contains("ShowsErrorsAndAssertsNumberedNewestFirstUntilDestroyed", lines[0]);
         Assert.EndsWith(")second", lines[0]);
         Assert.StartsWith("<ERROR:002>(", lines[1]);
         Assert.EndsWith(")assert", lines[1]);
