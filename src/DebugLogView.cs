@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
@@ -41,10 +40,8 @@ public class DebugLogView : BaseSingleton<DebugLogView>
         }
 
         StackFrame i_frame = new StackTrace(1, true).GetFrames().FirstOrDefault(frame_ => frame_.GetMethod()?.DeclaringType?.Assembly != typeof(Application).Assembly) ?? new StackFrame(1, true);
-        List<string> list = new List<string>();
-        list.AddRange((i_frame.GetFileName() ?? string.Empty).Split('\\'));
         string i_stackMethod = i_frame.GetMethod().ToString();
-        string i_stackFileName = list.Last();
+        string i_stackFileName = (i_frame.GetFileName() ?? string.Empty).Split('\\').Last();
         int i_stackLine = i_frame.GetFileLineNumber();
         m_logCount++;
 

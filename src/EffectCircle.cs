@@ -38,8 +38,7 @@ public class EffectCircle : MonoBehaviour
 
 	public static EffectCircle Create( Transform parent_ )
 	{
-		EffectCircle circle = Instantiate(Resources.Load<EffectCircle>(DefinePrefabPath.GetPath(DefinePrefabPath.PrefabID.EffectCircle)), parent_);
-		return circle;
+		return Instantiate(Resources.Load<EffectCircle>(DefinePrefabPath.GetPath(DefinePrefabPath.PrefabID.EffectCircle)), parent_);
 	}
 
 	void Awake()
